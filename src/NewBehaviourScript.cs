@@ -1,0 +1,23 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class NewBehaviourScript : MonoBehaviour
+{
+
+	public virtual void  Start()
+	{
+	}
+
+	public virtual void  Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public NewBehaviourScript ()
+	{
+	}
+}
