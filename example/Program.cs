@@ -23,6 +23,7 @@ public static class Example
 			Screen.width = int.Parse(size[0]);
 			Screen.height = int.Parse(size[1]);
 		}
+		Application.bundleIdentifier = "com.example.game";
 		Host.Reset(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		Build(args[0]);
 		Host.Frame();

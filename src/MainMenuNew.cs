@@ -263,7 +263,7 @@ public class MainMenuNew : MonoBehaviour
 		if (!Ismusic && GUI.Button(new Rect((float)GetWidth((float)450), (float)GetHeight((float)155), (float)GetWidth((float)40), (float)GetHeight((float)40)), string.Empty, musicoff))
 		{
 			Ismusic = true;
-			PlayerPrefs.SetString("music", "on");
+			PlayerPrefs.SetString("music", "On");
 			PlayerPrefs.Save();
 		}
 		// All three steering buttons overwrite the same "Steering" key, so the last tap wins; the
@@ -275,7 +275,7 @@ public class MainMenuNew : MonoBehaviour
 		}
 		if (GUI.Button(new Rect((float)GetWidth((float)365), (float)GetHeight((float)270), (float)GetWidth((float)80), (float)GetHeight((float)40)), string.Empty, button))
 		{
-			PlayerPrefs.SetString("Steering", "button");
+			PlayerPrefs.SetString("Steering", "Button");
 			PlayerPrefs.Save();
 		}
 		if (GUI.Button(new Rect((float)GetWidth((float)480), (float)GetHeight((float)270), (float)GetWidth((float)80), (float)GetHeight((float)40)), string.Empty, titlt))
@@ -320,6 +320,7 @@ public class MainMenuNew : MonoBehaviour
 			}
 			if (GUI.Button(ratePos, string.Empty, rateStyle))
 			{
+				Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier);
 			}
 			if (GUI.Button(morePos, string.Empty, moreStyle))
 			{
@@ -331,6 +332,7 @@ public class MainMenuNew : MonoBehaviour
 			}
 			if (GUI.Button(exitPos, string.Empty, exitStyle))
 			{
+				isExit = true;
 			}
 		}
 		if (isExit)
@@ -378,13 +380,13 @@ public class MainMenuNew : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Writes the default preferences, button steering and music on, saving after each key.
+	/// Writes the default preferences, "Button" steering and music "On", saving after each key.
 	/// </summary>
 	public virtual void Main()
 	{
-		PlayerPrefs.SetString("Steering", "button");
+		PlayerPrefs.SetString("Steering", "Button");
 		PlayerPrefs.Save();
-		PlayerPrefs.SetString("music", "on");
+		PlayerPrefs.SetString("music", "On");
 		PlayerPrefs.Save();
 	}
 }

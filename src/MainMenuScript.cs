@@ -208,6 +208,7 @@ public class MainMenuScript : MonoBehaviour
 			Application.LoadLevel ("LevelSelector");
 		}
 		if (GUI.Button (ratePos, "", rateStyle)) {
+			Application.OpenURL ("https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier);
 		}
 		if (GUI.Button (morePos, "", moreStyle))
 			Application.OpenURL ("https://play.google.com/store/apps/developer?id=Sample+Studio");

@@ -502,6 +502,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
+		// The game's own identifier in the store, a player setting that the host sets.
+		public static string bundleIdentifier = "";
+
 		public static void LoadLevel(string name)
 		{
 			Host.Say("LoadLevel " + name);
