@@ -25,7 +25,15 @@ public static class Example
 		}
 		Application.bundleIdentifier = "com.example.game";
 		Host.Reset(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
-		Build(args[0]);
+		try
+		{
+			Build(args[0]);
+		}
+		catch (ArgumentException e)
+		{
+			Console.WriteLine("error: " + e.Message);
+			return;
+		}
 		Host.Frame();
 		Console.WriteLine(Report());
 		string line;
