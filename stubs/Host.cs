@@ -120,7 +120,6 @@ namespace UnityEngine
 			}
 			destroyed.Clear();
 			key = null;
-			click = null;
 			Time.time += Time.timeScale / 60;
 		}
 
