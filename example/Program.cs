@@ -137,7 +137,7 @@ public static class Example
 			case "wood":
 				return "woodfall " + Controller.woodfall + ", logs in the scene: " + string.Join(" ", Host.scene.Where(o => o.name.StartsWith("Log")).Select(o => o.name));
 			default:
-				return string.Join("\n", Host.draws) + "\nprefs: Steering=" + PlayerPrefs.GetString("Steering") + " music=" + PlayerPrefs.GetString("music");
+				return string.Join("\n", Host.draws) + "\nprefs: Steering=" + PlayerPrefs.GetString("Steering") + " music=" + PlayerPrefs.GetString("music") + ", volume " + AudioListener.volume;
 		}
 	}
 

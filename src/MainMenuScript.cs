@@ -48,13 +48,15 @@ public class MainMenuScript : MonoBehaviour
 			// player picked last time.
 			PlayerPrefs.SetString ("Steering", "Button");
 			PlayerPrefs.Save ();
-			// Only an unset or unrecognised value is replaced; a saved "On" or "off" is kept. Note
-			// the casing: "On" and lowercase "off" are the only values the sound buttons react to.
+			// Only an unset or unrecognised value is replaced; a saved "On" or "off" is kept, and a
+			// saved "off" mutes the listener. Note the casing: "On" and lowercase "off" are the only
+			// values the sound buttons react to.
 			if (PlayerPrefs.GetString ("music") != "On" && PlayerPrefs.GetString ("music") != "off") {
 				PlayerPrefs.SetString ("music", "On");
 				PlayerPrefs.Save ();
 				AudioListener.volume = 1f;
-			}
+			} else if (PlayerPrefs.GetString ("music") == "off")
+				AudioListener.volume = 0;
 			controleboolean = false;
 		}
 		backgroundScreen1 = (Texture2D)(Resources.Load ("MainMenu/bg"));
@@ -71,12 +73,12 @@ public class MainMenuScript : MonoBehaviour
 		backtaxture.normal.background = (Texture2D)(Resources.Load ("back"));
 		backtaxture.hover.background = (Texture2D)(Resources.Load ("back"));
 		backtaxture.active.background = (Texture2D)(Resources.Load ("back"));
-		tiltTEXTURE.normal.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_on 1"));
-		tiltTEXTURE.hover.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_on 1"));
-		tiltTEXTURE.active.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_on 1"));
-		tiltTEXTUREselected.normal.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_off 1"));
-		tiltTEXTUREselected.hover.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_off 1"));
-		tiltTEXTUREselected.active.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_off 1"));
+		tiltTEXTURE.normal.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_off 1"));
+		tiltTEXTURE.hover.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_off 1"));
+		tiltTEXTURE.active.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_off 1"));
+		tiltTEXTUREselected.normal.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_on 1"));
+		tiltTEXTUREselected.hover.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_on 1"));
+		tiltTEXTUREselected.active.background = (Texture2D)(Resources.Load ("MainMenu/Control_tilt_on 1"));
 		ButtonSteer.normal.background = (Texture2D)(Resources.Load ("MainMenu/Button"));
 		ButtonSteer.hover.background = (Texture2D)(Resources.Load ("MainMenu/Button"));
 		ButtonSteer.active.background = (Texture2D)(Resources.Load ("MainMenu/Button"));
@@ -217,8 +219,8 @@ public class MainMenuScript : MonoBehaviour
 		if (PlayerPrefs.GetString ("music") == "off" && GUI.Button (new Rect (Screen.width * 0.85f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.width * 0.1f), "", SoundOff)) {
 			PlayerPrefs.SetString ("music", "On");
 			PlayerPrefs.Save ();
-			// Volume is set from the pref only when toggled here or at first-run default; a saved
-			// "off" is not applied to AudioListener at startup by this script.
+			// Volume follows the pref: set here when toggled, and in Start on the session's first
+			// menu load.
 			AudioListener.volume = 1f;
 		}
 		if (PlayerPrefs.GetString ("music") == "On" && GUI.Button (new Rect (Screen.width * 0.85f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.width * 0.1f), "", SoundOn)) {

@@ -122,7 +122,7 @@ public class MainMenuScriptTests
 	}
 
 	[Fact]
-	public void FirstStartResetHappensOnceARunAndKeepsASavedMusicOff()
+	public void FirstStartResetHappensOnceARunAndKeepsAndAppliesASavedMusicOff()
 	{
 		Host.Reset(null);
 		PlayerPrefs.SetString("music", "off");
@@ -132,6 +132,7 @@ public class MainMenuScriptTests
 		Host.Frame();
 		Assert.Equal("Button", PlayerPrefs.GetString("Steering"));
 		Assert.Equal("off", PlayerPrefs.GetString("music"));
+		Assert.Equal(0, AudioListener.volume);
 		PlayerPrefs.SetString("Steering", "Tilt");
 		Example.Build("MainMenuScript");
 		Host.Frame();
