@@ -4,8 +4,6 @@ using System.Collections;
 
 using UnityScript.Lang;
 
-using Boo.Lang.Runtime;
-
 using System.Collections.Generic;
 
 [System.Serializable]
@@ -35,7 +33,7 @@ public class MainMenuScript : MonoBehaviour
 	private Rect ratePos;
 	private Rect morePos;
 	private bool iscontrole;
-	private object isQuit;
+	private bool isQuit;
 	[System.NonSerialized]
 	public static bool controleboolean = true;
 
@@ -103,7 +101,6 @@ public class MainMenuScript : MonoBehaviour
 		playPos = new Rect (GetWidth (550), GetHeight (360), GetWidth (210), GetHeight (70));
 		ratePos = new Rect (GetWidth (40), GetHeight (280), GetWidth (180), GetHeight (60));
 		morePos = new Rect (GetWidth (40), GetHeight (360), GetWidth (180), GetHeight (60));
-		// Held as object rather than bool, so every read goes through RuntimeServices.ToBool.
 		isQuit = false;
 	}
 
@@ -111,9 +108,9 @@ public class MainMenuScript : MonoBehaviour
 	{
 		// Each Escape release flips the quit prompt on or off; the else-if stops both branches
 		// from firing in one frame.
-		if (Input.GetKeyUp (KeyCode.Escape) && !RuntimeServices.ToBool (isQuit))
+		if (Input.GetKeyUp (KeyCode.Escape) && !isQuit)
 			isQuit = true;
-		else if (Input.GetKeyUp (KeyCode.Escape) && RuntimeServices.ToBool (isQuit))
+		else if (Input.GetKeyUp (KeyCode.Escape) && isQuit)
 			isQuit = false;
 	}
 	public virtual void OnGUI ()
@@ -122,7 +119,7 @@ public class MainMenuScript : MonoBehaviour
 		// flag without showing it.
 		if (iscontrole)
 			showcontrole ();
-		else if (RuntimeServices.ToBool (isQuit))
+		else if (isQuit)
 			Quit ();
 		else
 			showGUI ();
