@@ -23,9 +23,8 @@ public class BlinkLight : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Light light = torch;
 		// Flips on every frame, so the blink rate follows the frame rate.
-		light.enabled = !light.enabled;
+		torch.enabled = !torch.enabled;
 	}
 
 	public virtual void Main()

@@ -13,7 +13,7 @@ public class LampDirection : MonoBehaviour
 	{
 		Vector3 vector = Camera.main.transform.forward;
 		// Zeroing Y keeps the lamp upright, so it turns only about the vertical axis.
-		vector = new Vector3(vector.x, (float)0, vector.z);
+		vector = new Vector3(vector.x, 0, vector.z);
 		transform.rotation = Quaternion.LookRotation(vector);
 	}
 

@@ -191,20 +191,20 @@ public class MainMenuNew : MonoBehaviour
 		Setting.active.background = (Texture2D)Resources.Load("MainMenu/setting_click");
 		// Positions are converted to pixels once, from the screen size at Start, so a later
 		// resolution change does not move them.
-		backgroundScreenPos1 = new Rect((float)0, (float)0, (float)GetWidth((float)800), (float)GetHeight((float)480));
-		Exitbgrect = new Rect((float)0, (float)0, (float)GetWidth((float)800), (float)GetHeight((float)480));
-		soundpos = new Rect((float)GetWidth((float)730), (float)GetHeight((float)360), (float)GetWidth((float)60), (float)GetHeight((float)60));
-		logoPos = new Rect((float)GetWidth((float)50), (float)GetHeight((float)0), (float)GetWidth((float)250), (float)GetHeight((float)180));
-		playPos = new Rect((float)GetWidth((float)150), (float)GetHeight((float)135), (float)GetWidth((float)120), (float)GetHeight((float)135));
-		ratePos = new Rect((float)GetWidth((float)70), (float)GetHeight((float)320), (float)GetWidth((float)80), (float)GetHeight((float)90));
-		morePos = new Rect((float)GetWidth((float)170), (float)GetHeight((float)320), (float)GetWidth((float)80), (float)GetHeight((float)90));
-		aboutPos = new Rect((float)GetWidth((float)112), (float)GetHeight((float)350), (float)GetWidth((float)280), (float)GetHeight((float)59));
-		TrymePos = new Rect((float)GetWidth((float)460), (float)GetHeight((float)350), (float)GetWidth((float)150), (float)GetHeight((float)59));
-		Crosspos = new Rect((float)GetWidth((float)700), (float)GetHeight((float)40), (float)GetWidth((float)50), (float)GetHeight((float)50));
-		Quitpos = new Rect((float)GetWidth((float)210), (float)GetHeight((float)350), (float)GetWidth((float)150), (float)GetHeight((float)59));
-		exitPos = new Rect((float)GetWidth((float)720), (float)GetHeight((float)400), (float)GetWidth((float)72), (float)GetHeight((float)72));
-		aboutCPos = new Rect((float)0, (float)0, (float)GetWidth((float)800), (float)GetHeight((float)480));
-		backPos = new Rect((float)GetWidth((float)10), (float)GetHeight((float)438), (float)GetWidth((float)104), (float)GetHeight((float)40));
+		backgroundScreenPos1 = new Rect(0, 0, GetWidth(800), GetHeight(480));
+		Exitbgrect = new Rect(0, 0, GetWidth(800), GetHeight(480));
+		soundpos = new Rect(GetWidth(730), GetHeight(360), GetWidth(60), GetHeight(60));
+		logoPos = new Rect(GetWidth(50), GetHeight(0), GetWidth(250), GetHeight(180));
+		playPos = new Rect(GetWidth(150), GetHeight(135), GetWidth(120), GetHeight(135));
+		ratePos = new Rect(GetWidth(70), GetHeight(320), GetWidth(80), GetHeight(90));
+		morePos = new Rect(GetWidth(170), GetHeight(320), GetWidth(80), GetHeight(90));
+		aboutPos = new Rect(GetWidth(112), GetHeight(350), GetWidth(280), GetHeight(59));
+		TrymePos = new Rect(GetWidth(460), GetHeight(350), GetWidth(150), GetHeight(59));
+		Crosspos = new Rect(GetWidth(700), GetHeight(40), GetWidth(50), GetHeight(50));
+		Quitpos = new Rect(GetWidth(210), GetHeight(350), GetWidth(150), GetHeight(59));
+		exitPos = new Rect(GetWidth(720), GetHeight(400), GetWidth(72), GetHeight(72));
+		aboutCPos = new Rect(0, 0, GetWidth(800), GetHeight(480));
+		backPos = new Rect(GetWidth(10), GetHeight(438), GetWidth(104), GetHeight(40));
 		// Needs an AudioSource on this GameObject; the static IsSound decides whether menu audio
 		// starts.
 		if (IsSound)
@@ -250,17 +250,17 @@ public class MainMenuNew : MonoBehaviour
 
 	public virtual void SettingGui()
 	{
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)GetWidth((float)800), (float)GetHeight((float)480)), Settingbg);
+		GUI.DrawTexture(new Rect(0, 0, GetWidth(800), GetHeight(480)), Settingbg);
 		// Only one of the two music buttons is drawn, matching the current state; both share one
 		// rect.
-		if (Ismusic && GUI.Button(new Rect((float)GetWidth((float)450), (float)GetHeight((float)155), (float)GetWidth((float)40), (float)GetHeight((float)40)), string.Empty, musicon))
+		if (Ismusic && GUI.Button(new Rect(GetWidth(450), GetHeight(155), GetWidth(40), GetHeight(40)), string.Empty, musicon))
 		{
 			Ismusic = false;
 			// Save flushes to storage at once, so the choice outlives the app being killed.
 			PlayerPrefs.SetString("music", "off");
 			PlayerPrefs.Save();
 		}
-		if (!Ismusic && GUI.Button(new Rect((float)GetWidth((float)450), (float)GetHeight((float)155), (float)GetWidth((float)40), (float)GetHeight((float)40)), string.Empty, musicoff))
+		if (!Ismusic && GUI.Button(new Rect(GetWidth(450), GetHeight(155), GetWidth(40), GetHeight(40)), string.Empty, musicoff))
 		{
 			Ismusic = true;
 			PlayerPrefs.SetString("music", "On");
@@ -268,22 +268,22 @@ public class MainMenuNew : MonoBehaviour
 		}
 		// All three steering buttons overwrite the same "Steering" key, so the last tap wins; the
 		// stored strings are case-sensitive.
-		if (GUI.Button(new Rect((float)GetWidth((float)250), (float)GetHeight((float)270), (float)GetWidth((float)80), (float)GetHeight((float)40)), string.Empty, steer))
+		if (GUI.Button(new Rect(GetWidth(250), GetHeight(270), GetWidth(80), GetHeight(40)), string.Empty, steer))
 		{
 			PlayerPrefs.SetString("Steering", "Steer");
 			PlayerPrefs.Save();
 		}
-		if (GUI.Button(new Rect((float)GetWidth((float)365), (float)GetHeight((float)270), (float)GetWidth((float)80), (float)GetHeight((float)40)), string.Empty, button))
+		if (GUI.Button(new Rect(GetWidth(365), GetHeight(270), GetWidth(80), GetHeight(40)), string.Empty, button))
 		{
 			PlayerPrefs.SetString("Steering", "Button");
 			PlayerPrefs.Save();
 		}
-		if (GUI.Button(new Rect((float)GetWidth((float)480), (float)GetHeight((float)270), (float)GetWidth((float)80), (float)GetHeight((float)40)), string.Empty, titlt))
+		if (GUI.Button(new Rect(GetWidth(480), GetHeight(270), GetWidth(80), GetHeight(40)), string.Empty, titlt))
 		{
 			PlayerPrefs.SetString("Steering", "Tilt");
 			PlayerPrefs.Save();
 		}
-		if (GUI.Button(new Rect((float)GetWidth((float)90), (float)GetHeight((float)50), (float)GetWidth((float)40), (float)GetHeight((float)45)), string.Empty, backButtonStyle))
+		if (GUI.Button(new Rect(GetWidth(90), GetHeight(50), GetWidth(40), GetHeight(45)), string.Empty, backButtonStyle))
 		{
 			Issetting = false;
 		}
@@ -314,7 +314,7 @@ public class MainMenuNew : MonoBehaviour
 			}
 			// This rect is rebuilt on every OnGUI call, unlike the others, which are cached in
 			// Start.
-			if (GUI.Button(new Rect((float)GetWidth((float)280), (float)GetHeight((float)320), (float)GetWidth((float)80), (float)GetHeight((float)90)), string.Empty, Setting))
+			if (GUI.Button(new Rect(GetWidth(280), GetHeight(320), GetWidth(80), GetHeight(90)), string.Empty, Setting))
 			{
 				Issetting = true;
 			}

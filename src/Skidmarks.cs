@@ -64,13 +64,12 @@ public class Skidmarks : MonoBehaviour
 		}
 		else
 		{
-			float num2 = intensity;
 			markSection markSection = skidmarks[numMarks % maxMarks];
 			// Lifting the mark by groundOffset along the normal keeps the strip just above the
 			// surface it lies on.
 			markSection.pos = pos + normal * groundOffset;
 			markSection.normal = normal;
-			markSection.intensity = num2;
+			markSection.intensity = intensity;
 			markSection.lastIndex = lastIndex;
 			if (lastIndex != -1)
 			{
@@ -79,16 +78,16 @@ public class Skidmarks : MonoBehaviour
 				// The cross of travel direction and surface normal points sideways, so the edges
 				// sit width/2 either side, e.g. 0.2 for a width of 0.4.
 				Vector3 normalized = Vector3.Cross(lhs, normal).normalized;
-				markSection.posl = markSection.pos + normalized * width * (float)0.5;
-				markSection.posr = markSection.pos - normalized * width * (float)0.5;
-				markSection.tangent = new Vector4(normalized.x, normalized.y, normalized.z, (float)1);
+				markSection.posl = markSection.pos + normalized * width * 0.5f;
+				markSection.posr = markSection.pos - normalized * width * 0.5f;
+				markSection.tangent = new Vector4(normalized.x, normalized.y, normalized.z, 1);
 				// The first section of a strip had no direction, so it takes this one's tangent
 				// and edges.
 				if (markSection2.lastIndex == -1)
 				{
 					markSection2.tangent = markSection.tangent;
-					markSection2.posl = markSection.pos + normalized * width * (float)0.5;
-					markSection2.posr = markSection.pos - normalized * width * (float)0.5;
+					markSection2.posl = markSection.pos + normalized * width * 0.5f;
+					markSection2.posr = markSection.pos - normalized * width * 0.5f;
 				}
 			}
 			numMarks++;
@@ -124,7 +123,6 @@ public class Skidmarks : MonoBehaviour
 		Color[] array4 = new Color[num * 4];
 		Vector2[] array5 = new Vector2[num * 4];
 		int[] array6 = new int[num * 6];
-		int num2 = num;
 		num = 0;
 		int num3 = 0;
 		while (num3 < numMarks && num3 < maxMarks)
@@ -147,15 +145,15 @@ public class Skidmarks : MonoBehaviour
 				array3[num * 4 + 3] = markSection.tangent;
 				// Fades older segments. With maxMarks 1024 and numMarks 2000, a lastIndex near 976
 				// gives alpha near 0, 1232 gives half, and 1488 or newer gives full.
-				float t = Mathf.InverseLerp((float)(numMarks - maxMarks), (float)(numMarks - maxMarks / 2), (float)markSection.lastIndex);
-				array4[num * 4 + 0] = new Color((float)0, (float)0, (float)0, markSection2.intensity * t);
-				array4[num * 4 + 1] = new Color((float)0, (float)0, (float)0, markSection2.intensity * t);
-				array4[num * 4 + 2] = new Color((float)0, (float)0, (float)0, markSection.intensity * t);
-				array4[num * 4 + 3] = new Color((float)0, (float)0, (float)0, markSection.intensity * t);
-				array5[num * 4 + 0] = new Vector2((float)0, (float)0);
-				array5[num * 4 + 1] = new Vector2((float)1, (float)0);
-				array5[num * 4 + 2] = new Vector2((float)0, (float)1);
-				array5[num * 4 + 3] = new Vector2((float)1, (float)1);
+				float t = Mathf.InverseLerp(numMarks - maxMarks, numMarks - maxMarks / 2, markSection.lastIndex);
+				array4[num * 4 + 0] = new Color(0, 0, 0, markSection2.intensity * t);
+				array4[num * 4 + 1] = new Color(0, 0, 0, markSection2.intensity * t);
+				array4[num * 4 + 2] = new Color(0, 0, 0, markSection.intensity * t);
+				array4[num * 4 + 3] = new Color(0, 0, 0, markSection.intensity * t);
+				array5[num * 4 + 0] = new Vector2(0, 0);
+				array5[num * 4 + 1] = new Vector2(1, 0);
+				array5[num * 4 + 2] = new Vector2(0, 1);
+				array5[num * 4 + 3] = new Vector2(1, 1);
 				// The slots are filled out of order so the triangles run 0-2-1 and 2-3-1; swapping
 				// them flips the winding.
 				array6[num * 6 + 0] = num * 4 + 0;

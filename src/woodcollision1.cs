@@ -20,13 +20,13 @@ public class woodcollision1 : MonoBehaviour
 	{
 		int num = 0;
 		ContactPoint[] contacts = collision.contacts;
-		int length = ((Array)contacts).Length;
+		int length = contacts.Length;
 		while (num < length)
 		{
 			if (contacts[num].otherCollider.tag.Equals("ground") && !isCollide)
 			{
 				isCollide = true;
-				yield return new WaitForSeconds((float)0.2);
+				yield return new WaitForSeconds(0.2f);
 				Controller.woodfall--;
 				UnityEngine.Object.Destroy(gameObject);
 			}
