@@ -366,8 +366,8 @@ public class MainMenuNew : MonoBehaviour
 	/// </summary>
 	public virtual int GetHeight(float value)
 	{
-		float num = value * 100 / 480;
-		return UnityBuiltins.parseInt(Screen.height * num / 100);
+		float percent = value * 100 / 480;
+		return UnityBuiltins.parseInt(Screen.height * percent / 100);
 	}
 
 	/// <summary>
@@ -375,8 +375,8 @@ public class MainMenuNew : MonoBehaviour
 	/// </summary>
 	public virtual int GetWidth(float value)
 	{
-		float num = value * 100 / 800;
-		return UnityBuiltins.parseInt(Screen.width * num / 100);
+		float percent = value * 100 / 800;
+		return UnityBuiltins.parseInt(Screen.width * percent / 100);
 	}
 
 	/// <summary>

@@ -233,16 +233,16 @@ public class MainMenuScript : MonoBehaviour
 	/// </summary>
 	public virtual int GetHeight (float value)
 	{
-		float h = value * 100 / 480;
-		return UnityBuiltins.parseInt (Screen.height * h / 100);
+		float percent = value * 100 / 480;
+		return UnityBuiltins.parseInt (Screen.height * percent / 100);
 	}
 	/// <summary>
 	/// Same as GetHeight against an 800-wide reference; 400 on a 1280-wide screen gives 640.
 	/// </summary>
 	public virtual int GetWidth (float value)
 	{
-		float h = value * 100 / 800;
-		return UnityBuiltins.parseInt (Screen.width * h / 100);
+		float percent = value * 100 / 800;
+		return UnityBuiltins.parseInt (Screen.width * percent / 100);
 	}
 	public virtual IEnumerator Load ()
 	{

@@ -53,14 +53,14 @@ public class Skidmarks : MonoBehaviour
 	/// </summary>
 	public virtual int AddSkidMark(Vector3 pos, Vector3 normal, float intensity, float width, int lastIndex)
 	{
-		int num;
+		int markIndex;
 		if (intensity > 1)
 		{
 			intensity = 1f;
 		}
 		if (intensity < 0)
 		{
-			num = -1;
+			markIndex = -1;
 		}
 		else
 		{
@@ -74,10 +74,10 @@ public class Skidmarks : MonoBehaviour
 			if (lastIndex != -1)
 			{
 				markSection markSection2 = skidmarks[lastIndex % maxMarks];
-				Vector3 lhs = markSection.pos - markSection2.pos;
+				Vector3 direction = markSection.pos - markSection2.pos;
 				// The cross of travel direction and surface normal points sideways, so the edges
 				// sit width/2 either side, e.g. 0.2 for a width of 0.4.
-				Vector3 normalized = Vector3.Cross(lhs, normal).normalized;
+				Vector3 normalized = Vector3.Cross(direction, normal).normalized;
 				markSection.posl = markSection.pos + normalized * width * 0.5f;
 				markSection.posr = markSection.pos - normalized * width * 0.5f;
 				markSection.tangent = new Vector4(normalized.x, normalized.y, normalized.z, 1);
@@ -92,9 +92,9 @@ public class Skidmarks : MonoBehaviour
 			}
 			numMarks++;
 			updated = true;
-			num = numMarks - 1;
+			markIndex = numMarks - 1;
 		}
-		return num;
+		return markIndex;
 	}
 
 	public virtual void LateUpdate()
