@@ -564,13 +564,3 @@ namespace UnityEngine
 		public ContactPoint[] contacts;
 	}
 }
-
-namespace UnityEngine.Rendering
-{
-	// Named by FeatureType.cs's usings; nothing in it is called.
-	public enum ShadowCastingMode
-	{
-		Off,
-		On
-	}
-}
